@@ -87,6 +87,7 @@ namespace CYNOTEC.Controls.AdqMmcx4Connector
         public void SetPinsValue(int pinValue)
         {
             _connectorCommon.SetPinsValue(pinValue);
+            Invalidate();
         }
 
         public void SetPinDescription(int pinIndex, string pinDescription)
@@ -97,6 +98,7 @@ namespace CYNOTEC.Controls.AdqMmcx4Connector
         public void SetPinColors(int pinIndex, Color activeColor, Color inactiveColor)
         {
             _connectorCommon.SetPinColors(pinIndex, activeColor, inactiveColor);
+            Invalidate();
         }
 
         public void SetPinFontColors(int pinIndex, Color activeColor, Color inactiveColor)
@@ -107,8 +109,14 @@ namespace CYNOTEC.Controls.AdqMmcx4Connector
         public void SetPort(int port, int value)
         {
             _connectorCommon.SetPort(port, value);
-            // Only this setter repaints. The other pin setters leave the control unchanged until
-            // the next invalidation.
+            Invalidate();
+        }
+
+        protected override void OnResize(System.EventArgs e)
+        {
+            base.OnResize(e);
+            // Lays the pins out again and repaints the whole control for the new size.
+            _locationInitialized = false;
             Invalidate();
         }
 
@@ -151,8 +159,7 @@ namespace CYNOTEC.Controls.AdqMmcx4Connector
         private void DrawConnector(Graphics graphics, ref Rectangle rect)
         {
             graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
-            // Pin positions are computed only on the first paint, from that paint's width. Later
-            // resizes keep the old positions.
+            // Pin positions are computed on the first paint after each resize, from that paint's width.
             if (!_locationInitialized)
             {
                 // draw mmcx connectors
