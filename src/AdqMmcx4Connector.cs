@@ -159,7 +159,7 @@ namespace CYNOTEC.Controls.AdqMmcx4Connector
         private void DrawConnector(Graphics graphics, ref Rectangle rect)
         {
             graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
-            // Pin positions are computed on the first paint after each resize, from that paint's width.
+            // Pin positions are computed on the first paint after a resize, from that paint's width.
             if (!_locationInitialized)
             {
                 // draw mmcx connectors
