@@ -235,7 +235,7 @@ namespace CYNOTEC.Controls.AdqMmcx4Connector
             int pinDiameter = 16;
             for (int i = 0; i < _pinCount; i++)
             {
-                if ((i % 2 == 0)) // top pin
+                if (i % 2 == 0) // top pin
                 {
                     left = rect.X + (rect.Width - diameter) / 2;
                     XRect pinRect = new XRect(left, top, diameter, diameter);
